@@ -1,0 +1,8 @@
+namespace Melrinix.FinanceManagement.Domain.Accounts.Interfaces
+{
+    public interface IAmountObject
+    {
+        decimal Amount { get; }
+        string CurrencyId { get; }
+    }
+}
