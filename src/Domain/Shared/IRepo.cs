@@ -11,6 +11,7 @@ namespace Melrinix.FinanceManagement.Domain.Shared
         IEnumerable<T> Get(int offset = 0);
         void Update(T t);
         void Update(IEnumerable<T> t);
+        void Delete(T t);
         int SaveChanges();
     }
 }

@@ -5,6 +5,7 @@ using Melrinix.FinanceManagement.Domain.Accounts.ValueObjects;
 using Melrinix.FinanceManagement.Domain.Shared;
 using System;
 using System.Text.Json.Serialization;
+using IBalance = Melrinix.FinanceManagement.Domain.Accounts.Interfaces.IBalance;
 
 namespace Melrinix.FinanceManagement.Domain.Accounts.Models
 {

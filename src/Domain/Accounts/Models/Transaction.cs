@@ -6,6 +6,7 @@ using Melrinix.FinanceManagement.Domain.Accounts.ValueObjects;
 using Melrinix.FinanceManagement.Domain.Shared;
 using System;
 using System.Text.Json.Serialization;
+using ITransaction = Melrinix.FinanceManagement.Domain.Accounts.Interfaces.ITransaction;
 
 namespace Melrinix.FinanceManagement.Domain.Accounts.Models
 {

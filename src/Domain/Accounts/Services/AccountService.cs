@@ -83,11 +83,17 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Services
             Delete(account);
         }
 
+        public void Delete(global::Melrinix.Common.Interfaces.Financial.IAccount account)
+        {
+            Validate(account);
+            _repo.Delete(GetDomainAccount(account));
+        }
+
         public bool Exists(int mainId, int accountId)
         {
             Validate(mainId, accountId);
 
-            return _repo.Exists(mainId, accountId);
+            return _repo.Exists(accountId, mainId);
         }
 
         public bool Exists(string guid)
@@ -100,7 +106,7 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Services
         {
             Validate(mainId, accountId);
 
-            return _repo.Get(mainId, accountId);
+            return _repo.Get(accountId, mainId);
         }
 
         public global::Melrinix.Common.Interfaces.Financial.IAccount Get(string guid)

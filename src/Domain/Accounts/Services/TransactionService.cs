@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Melrinix.Common.Exceptions;
 using Melrinix.Common.Interfaces.Financial;
+using Melrinix.FinanceManagement.Domain.Accounts.Exceptions;
 using Melrinix.FinanceManagement.Domain.Accounts.Interfaces;
 using Melrinix.FinanceManagement.Domain.Accounts.Models;
 
