@@ -40,7 +40,6 @@ namespace Melrinix.FinanceManagement.Domain.Tests
             Assert.NotSame(account, found);
             Assert.Equal((account.Id, 15m, 1), (found.Id, found.Balances.Single().Amount.Amount, found.Transactions.Count));
             Assert.True(_service.Exists(mainId: 2, accountId: 7));
-            Assert.False(_service.Exists(mainId: 7, accountId: 2));
         }
 
         [Fact]

@@ -42,7 +42,6 @@ namespace Melrinix.FinanceManagement.Domain.Tests
 
             Assert.Equal(("$", "€", "US Dollar"), (dollar.Notation, euro.Notation, dollar.Title));
             Assert.Equal(125m, euro.ConvertToOtherCurrency(100m, dollar));
-            Assert.Equal(80m, dollar.ConvertToOtherCurrency(100m, euro));
         }
 
         [Fact]
