@@ -16,7 +16,7 @@ using ITransaction = Melrinix.FinanceManagement.Domain.Accounts.Interfaces.ITran
 
 namespace Melrinix.FinanceManagement.Domain.Accounts.Models
 {
-    public class Account : BaseModel, IAccount, global::Melrinix.Common.Interfaces.Financial.IAccount
+    public class Account : BaseModel, IAccount
     {
         private int _accountId;
         private int _mainId;
@@ -45,8 +45,8 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Models
         public IReadOnlyList<IBalance> Balances => _balances;
 
         public IReadOnlyList<ITransaction> Transactions => _transactions;
-        IReadOnlyList<global::Melrinix.Common.Interfaces.Financial.IBalance> global::Melrinix.Common.Interfaces.Financial.IAccount.Balances => Balances;
-        IReadOnlyList<global::Melrinix.Common.Interfaces.Financial.ITransaction> global::Melrinix.Common.Interfaces.Financial.IAccount.Transactions => Transactions;
+        IReadOnlyList<Melrinix.Common.Interfaces.Financial.IBalance> Melrinix.Common.Interfaces.Financial.IAccount.Balances => Balances;
+        IReadOnlyList<Melrinix.Common.Interfaces.Financial.ITransaction> Melrinix.Common.Interfaces.Financial.IAccount.Transactions => Transactions;
 
         [JsonConstructor]
         public Account(string id, int accountId, int mainId, string name, IEnumerable<IBalance> balances, IEnumerable<ITransaction> transactions)

@@ -9,7 +9,7 @@ using Melrinix.FinanceManagement.Domain.Accounts.Models;
 
 namespace Melrinix.FinanceManagement.Domain.Accounts.Services
 {
-    public partial class AccountService : global::Melrinix.Common.Interfaces.Financial.IAccountService
+    public partial class AccountService : Melrinix.Common.Interfaces.Financial.IAccountService
     {
         private readonly IAccountRepo _repo;
 
@@ -18,13 +18,13 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Services
             _repo = repo;
         }
 
-        private static void Validate(global::Melrinix.Common.Interfaces.Financial.IAccount account)
+        private static void Validate(Melrinix.Common.Interfaces.Financial.IAccount account)
         {
             if (account == null)
                 throw new ArgumentNullException(nameof(account), $"{nameof(account)} cannot be null");
         }
 
-        private static void Validate(IEnumerable<global::Melrinix.Common.Interfaces.Financial.IAccount> accounts)
+        private static void Validate(IEnumerable<Melrinix.Common.Interfaces.Financial.IAccount> accounts)
         {
             if (accounts == null || !accounts.Any() || accounts.Any(c => c == null))
                 throw new ArgumentNullException(nameof(accounts), $"{nameof(accounts)} cannot be null");
@@ -36,33 +36,33 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Services
             accountId.GreaterThanOrThrowException(0, nameof(accountId));
         }
 
-        private static IEnumerable<global::Melrinix.FinanceManagement.Domain.Accounts.Interfaces.ITransaction> GetDomainTransactions(IEnumerable<global::Melrinix.Common.Interfaces.Financial.ITransaction> transactions)
+        private static IEnumerable<Melrinix.FinanceManagement.Domain.Accounts.Interfaces.ITransaction> GetDomainTransactions(IEnumerable<Melrinix.Common.Interfaces.Financial.ITransaction> transactions)
         {
             return transactions.Select(x => new Transaction(x.Id, x.AccountId, x.Amount, x.Madeen, x.ExternalId, x.ExternalType, x.CreatedAt, x.State));
         }
 
-        private static IEnumerable<global::Melrinix.FinanceManagement.Domain.Accounts.Interfaces.IBalance> GetDomainBalances(IEnumerable<global::Melrinix.Common.Interfaces.Financial.IBalance> balances)
+        private static IEnumerable<Melrinix.FinanceManagement.Domain.Accounts.Interfaces.IBalance> GetDomainBalances(IEnumerable<Melrinix.Common.Interfaces.Financial.IBalance> balances)
         {
             return balances.Select(x => new Balance(x.Id, x.Amount, x.CreatedAt, x.LastUpdateAt, x.State));
         }
 
-        private static global::Melrinix.FinanceManagement.Domain.Accounts.Interfaces.IAccount GetDomainAccount(global::Melrinix.Common.Interfaces.Financial.IAccount account)
+        private static Melrinix.FinanceManagement.Domain.Accounts.Interfaces.IAccount GetDomainAccount(Melrinix.Common.Interfaces.Financial.IAccount account)
         {
             return new Account(account.Id, account.AccountId, account.MainId, account.Name, GetDomainBalances(account.Balances), GetDomainTransactions(account.Transactions));
         }
 
-        private static IEnumerable<global::Melrinix.FinanceManagement.Domain.Accounts.Interfaces.IAccount> GetDomainAccounts(IEnumerable<global::Melrinix.Common.Interfaces.Financial.IAccount> accounts)
+        private static IEnumerable<Melrinix.FinanceManagement.Domain.Accounts.Interfaces.IAccount> GetDomainAccounts(IEnumerable<Melrinix.Common.Interfaces.Financial.IAccount> accounts)
         {
             return accounts.Select(x => GetDomainAccount(x));
         }
 
-        public void Add(global::Melrinix.Common.Interfaces.Financial.IAccount account)
+        public void Add(Melrinix.Common.Interfaces.Financial.IAccount account)
         {
             Validate(account);
             _repo.Add(GetDomainAccount(account));
         }
 
-        public void Add(IEnumerable<global::Melrinix.Common.Interfaces.Financial.IAccount> accounts)
+        public void Add(IEnumerable<Melrinix.Common.Interfaces.Financial.IAccount> accounts)
         {
             Validate(accounts);
             _repo.Add(GetDomainAccounts(accounts));
@@ -83,7 +83,7 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Services
             Delete(account);
         }
 
-        public void Delete(global::Melrinix.Common.Interfaces.Financial.IAccount account)
+        public void Delete(Melrinix.Common.Interfaces.Financial.IAccount account)
         {
             Validate(account);
             _repo.Delete(GetDomainAccount(account));
@@ -102,20 +102,20 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Services
             return _repo.Exists(guid);
         }
 
-        public global::Melrinix.Common.Interfaces.Financial.IAccount Get(int mainId, int accountId)
+        public Melrinix.Common.Interfaces.Financial.IAccount Get(int mainId, int accountId)
         {
             Validate(mainId, accountId);
 
             return _repo.Get(accountId, mainId);
         }
 
-        public global::Melrinix.Common.Interfaces.Financial.IAccount Get(string guid)
+        public Melrinix.Common.Interfaces.Financial.IAccount Get(string guid)
         {
             guid = guid.GetGuidOrThrowException(nameof(guid));
             return _repo.Get(guid);
         }
 
-        public IEnumerable<global::Melrinix.Common.Interfaces.Financial.IAccount> Get(int offset = 0)
+        public IEnumerable<Melrinix.Common.Interfaces.Financial.IAccount> Get(int offset = 0)
         {
             offset = offset.GreaterThanOrThrowException(-1, nameof(offset));
             return _repo.Get(offset);
@@ -126,13 +126,13 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Services
             return _repo.SaveChanges();
         }
 
-        public void Update(global::Melrinix.Common.Interfaces.Financial.IAccount account)
+        public void Update(Melrinix.Common.Interfaces.Financial.IAccount account)
         {
             Validate(account);
             _repo.Update(GetDomainAccount(account));
         }
 
-        public void Update(IEnumerable<global::Melrinix.Common.Interfaces.Financial.IAccount> accounts)
+        public void Update(IEnumerable<Melrinix.Common.Interfaces.Financial.IAccount> accounts)
         {
             Validate(accounts);
             _repo.Update(GetDomainAccounts(accounts));
@@ -149,7 +149,7 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Services
             return _repo.GetAccountsGuids(mainIdAccountIdDict);
         }
 
-        public IEnumerable<global::Melrinix.Common.Interfaces.Financial.IAccount> Get(IEnumerable<string> guids)
+        public IEnumerable<Melrinix.Common.Interfaces.Financial.IAccount> Get(IEnumerable<string> guids)
         {
             return _repo.Get(guids);
         }
@@ -162,7 +162,7 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Services
             return _repo.GetAccountsGuids(accountIds);
         }
 
-        public IEnumerable<global::Melrinix.Common.Interfaces.Financial.IAccount> GetWithBalances(int offset = 0)
+        public IEnumerable<Melrinix.Common.Interfaces.Financial.IAccount> GetWithBalances(int offset = 0)
         {
             offset = offset.GreaterThanOrThrowException(-1, nameof(offset));
             return _repo.GetWithBalances(offset);

@@ -8,7 +8,7 @@ using Melrinix.FinanceManagement.Domain.Accounts.Models;
 
 namespace Melrinix.FinanceManagement.Domain.Accounts.Services
 {
-    public class TransactionService : global::Melrinix.Common.Interfaces.Financial.ITransactionService
+    public class TransactionService : Melrinix.Common.Interfaces.Financial.ITransactionService
     {
         private readonly IAccountRepo _accountRepo;
 
@@ -53,18 +53,18 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Services
             _accountRepo.Update(accounts);
         }
 
-        public void ApplyTransactions(IEnumerable<global::Melrinix.Common.Interfaces.Financial.ITransaction> transactions)
+        public void ApplyTransactions(IEnumerable<Melrinix.Common.Interfaces.Financial.ITransaction> transactions)
         {
             var domainTransactions = transactions.Select(x => new Transaction(x.Id, x.AccountId, x.Amount, x.Madeen, x.ExternalId, x.ExternalType, x.CreatedAt, x.State));
             ApplyTransactions(domainTransactions);
         }
 
-        public void ApplyTransactions(IDictionary<global::Melrinix.Common.Interfaces.Financial.IAccount, IEnumerable<global::Melrinix.Common.Interfaces.Financial.ITransaction>> accountsTransactions)
+        public void ApplyTransactions(IDictionary<Melrinix.Common.Interfaces.Financial.IAccount, IEnumerable<Melrinix.Common.Interfaces.Financial.ITransaction>> accountsTransactions)
         {
             ApplyTransactions(accountsTransactions.SelectMany(c => c.Value.Select(x =>new Transaction(x.Id, x.AccountId, x.Amount, x.Madeen, x.ExternalId, x.ExternalType, x.CreatedAt, x.State)).ToList()));
         }
 
-        public IEnumerable<global::Melrinix.Common.Interfaces.Financial.ITransaction> GetTransactionsByExternalIds(IEnumerable<string> externalIds)
+        public IEnumerable<Melrinix.Common.Interfaces.Financial.ITransaction> GetTransactionsByExternalIds(IEnumerable<string> externalIds)
         {
             return _accountRepo.GetTransactionsByExternalIds(externalIds);
         }
