@@ -128,8 +128,7 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Models
             if (balance != null)
                 return false;
 
-            balance = new Balance(Guid.NewGuid().ToString(), amount, DateTime.Now, DateTime.Now, AggregateState.New);
-            _balances.Add(balance);
+            _balances.Add(new Balance(Guid.NewGuid().ToString(), amount, DateTime.Now, DateTime.Now, AggregateState.New));
             return true;
         }
 
