@@ -19,11 +19,11 @@ namespace Melrinix.FinanceManagement.Domain.Accounts.Services
 
         private static void ValidateTransactions(IEnumerable<Transaction> transactions)
         {
-            foreach (var amountTransactions in transactions.GroupBy(t => t.Amount.CurrencyId))
+            foreach (var currencyTransactions in transactions.GroupBy(t => t.Amount.CurrencyId))
             {
                 decimal total = 0;
 
-                foreach (var transaction in amountTransactions)
+                foreach (var transaction in currencyTransactions)
                 {
                     total += (transaction.Madeen ? -1 : 1) * transaction.Amount.Amount;
                 }
